@@ -33,9 +33,9 @@ namespace Telerik.Windows.Controls
       for (int i = 0; i < VisualTreeHelper.GetChildrenCount(element); i++)
       {
         var child = VisualTreeHelper.GetChild(element, i);
-        if (child is T)
+        if (child is T match)
         {
-          yield return (T)child;
+          yield return match;
         }
 
         foreach (var descendant in child.ChildrenOfType<T>())
